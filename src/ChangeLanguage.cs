@@ -23,7 +23,7 @@ public class ChangeLanguage : MonoBehaviour {
 		// Unsupported names leave the current language and label unchanged.
 		if (LocalizationManager.HasLanguage (newLanguage))
 		{ 
-			languageName.text = string.Empty + newLanguage;
+			languageName.text = newLanguage;
 			LocalizationManager.CurrentLanguage = newLanguage;
 
 			Debug.Log(LocalizationManager.CurrentLanguage);

@@ -47,11 +47,9 @@ public class ParkingPoint : MonoBehaviour
         // The rest runs only if the trailer stays inside for all three seconds.
         yield return new WaitForSeconds(parkingTime);
         GameManager.Instance.isMissionDone = true;
-        TrailerConnector trailerConnector =
-            FindObjectOfType<TrailerConnector>();
-        trailerConnector.DetachTrailer();
+        FindObjectOfType<TrailerConnector>().DetachTrailer();
 		GameHandler gameHandler = GameObject.Find("GameHandler").GetComponent<GameHandler>();
-		GameManager.Instance.end_mission_time = gameHandler.mission_time_text.text.ToString();
+		GameManager.Instance.end_mission_time = gameHandler.mission_time_text.text;
         gameHandler.SetNextMission();
     }
 }
