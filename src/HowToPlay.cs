@@ -57,17 +57,17 @@ public class HowToPlay : MonoBehaviour
         {
             // First phase turns only the truck's two tyres, at 90 degrees per second; tyres needs
             // at least four entries for the second phase.
-            tyres[0].transform.RotateAround(tyres[0].position, new Vector3(0f, 0f, 1f), 90f * Time.deltaTime);
-            tyres[1].transform.RotateAround(tyres[1].position, new Vector3(0f, 0f, 1f), 90f * Time.deltaTime);
+            tyres[0].transform.RotateAround(tyres[0].position, Vector3.forward, 90f * Time.deltaTime);
+            tyres[1].transform.RotateAround(tyres[1].position, Vector3.forward, 90f * Time.deltaTime);
         }
         else if (isSecondPart)
         {
             // Second phase reverses the spin direction and also turns the trailer's tyres at
             // indices 2 and 3.
-            tyres[0].transform.RotateAround(tyres[0].position, new Vector3(0f, 0f, -1f), 90f * Time.deltaTime);
-            tyres[1].transform.RotateAround(tyres[1].position, new Vector3(0f, 0f, -1f), 90f * Time.deltaTime);
-            tyres[2].transform.RotateAround(tyres[2].position, new Vector3(0f, 0f, -1f), 90f * Time.deltaTime);
-            tyres[3].transform.RotateAround(tyres[3].position, new Vector3(0f, 0f, -1f), 90f * Time.deltaTime);
+            tyres[0].transform.RotateAround(tyres[0].position, Vector3.back, 90f * Time.deltaTime);
+            tyres[1].transform.RotateAround(tyres[1].position, Vector3.back, 90f * Time.deltaTime);
+            tyres[2].transform.RotateAround(tyres[2].position, Vector3.back, 90f * Time.deltaTime);
+            tyres[3].transform.RotateAround(tyres[3].position, Vector3.back, 90f * Time.deltaTime);
         }
 
     }
