@@ -99,6 +99,7 @@ public class HowToPlay : MonoBehaviour
         // Looping scale tweens stop wherever they were when cancelled, so the pulsing elements are
         // reset to normal size here.
         pickPoint.localScale = Vector3.one;
+        dropPoint.localScale = Vector3.one;
         info.localScale = Vector3.one;
         race.localScale = Vector3.one;
         brake.localScale = Vector3.one;
