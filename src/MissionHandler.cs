@@ -33,7 +33,7 @@ public class MissionHandler : MonoBehaviour
     /// index selects both the spawn transform and the reward, so startingTrailerPositions and
     /// trailerRewards need at least three entries.
     /// </summary>
-    void SpawnTrailer(string path, int index)
+    void SpwanTrailer(string path, int index)
     {
         // If the path does not resolve to a GameObject prefab, theTrailer is null and the next
         // line throws.
@@ -52,79 +52,79 @@ public class MissionHandler : MonoBehaviour
         switch (GameManager.Instance.mission_no)
         {
             case 0:
-                SpawnTrailer("RCCAssets/OilTrailer", 0);
-                SpawnTrailer("RCCAssets/WoodTrailer", 1);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer", 2);
+                SpwanTrailer("RCCAssets/OilTrailer", 0);
+                SpwanTrailer("RCCAssets/WoodTrailer", 1);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer", 2);
                 break;
             case 1:
-                SpawnTrailer("RCCAssets/IronTrailer", 0);
-                SpawnTrailer("RCCAssets/BoxTrailer", 1);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer2", 2);
+                SpwanTrailer("RCCAssets/IronTrailer", 0);
+                SpwanTrailer("RCCAssets/BoxTrailer", 1);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer2", 2);
                 break;
             case 2:
-                SpawnTrailer("RCCAssets/OilTrailer2", 0);
-                SpawnTrailer("RCCAssets/BoxTrailer", 1);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer3", 2);
+                SpwanTrailer("RCCAssets/OilTrailer2", 0);
+                SpwanTrailer("RCCAssets/BoxTrailer", 1);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer3", 2);
                 break;
             case 3:
-                SpawnTrailer("RCCAssets/OilTrailer", 0);
-                SpawnTrailer("RCCAssets/OilTrailer2", 1);
-                SpawnTrailer("RCCAssets/IronTrailer", 2);
+                SpwanTrailer("RCCAssets/OilTrailer", 0);
+                SpwanTrailer("RCCAssets/OilTrailer2", 1);
+                SpwanTrailer("RCCAssets/IronTrailer", 2);
                 break;
             case 4:
-                SpawnTrailer("RCCAssets/WoodTrailer", 0);
-                SpawnTrailer("RCCAssets/OilTrailer2", 1);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer", 2);
+                SpwanTrailer("RCCAssets/WoodTrailer", 0);
+                SpwanTrailer("RCCAssets/OilTrailer2", 1);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer", 2);
                 break;
             case 5:
-                SpawnTrailer("RCCAssets/BoxTrailer", 0);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer", 1);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer3", 2);
+                SpwanTrailer("RCCAssets/BoxTrailer", 0);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer", 1);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer3", 2);
                 break;
             case 6:
-                SpawnTrailer("RCCAssets/HouseContainerTrailer", 0);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer2", 1);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer3", 2);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer", 0);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer2", 1);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer3", 2);
                 break;
             case 7:
-                SpawnTrailer("RCCAssets/IronTrailer", 0);
-                SpawnTrailer("RCCAssets/OilTrailer", 1);
-                SpawnTrailer("RCCAssets/OilTrailer2", 2);
+                SpwanTrailer("RCCAssets/IronTrailer", 0);
+                SpwanTrailer("RCCAssets/OilTrailer", 1);
+                SpwanTrailer("RCCAssets/OilTrailer2", 2);
                 break;
             case 8:
-                SpawnTrailer("RCCAssets/WoodTrailer", 0);
-                SpawnTrailer("RCCAssets/BoxTrailer", 1);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer3", 2);
+                SpwanTrailer("RCCAssets/WoodTrailer", 0);
+                SpwanTrailer("RCCAssets/BoxTrailer", 1);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer3", 2);
                 break;
             case 9:
-                SpawnTrailer("RCCAssets/IronTrailer", 0);
-                SpawnTrailer("RCCAssets/BoxTrailer", 1);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer2", 2);
+                SpwanTrailer("RCCAssets/IronTrailer", 0);
+                SpwanTrailer("RCCAssets/BoxTrailer", 1);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer2", 2);
                 break;
             case 10:
-                SpawnTrailer("RCCAssets/OilTrailer2", 0);
-                SpawnTrailer("RCCAssets/WoodTrailer", 1);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer3", 2);
+                SpwanTrailer("RCCAssets/OilTrailer2", 0);
+                SpwanTrailer("RCCAssets/WoodTrailer", 1);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer3", 2);
                 break;
             case 11:
-                SpawnTrailer("RCCAssets/OilTrailer", 0);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer", 1);
-                SpawnTrailer("RCCAssets/IronTrailer", 2);
+                SpwanTrailer("RCCAssets/OilTrailer", 0);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer", 1);
+                SpwanTrailer("RCCAssets/IronTrailer", 2);
                 break;
             case 12:
-                SpawnTrailer("RCCAssets/WoodTrailer", 0);
-                SpawnTrailer("RCCAssets/OilTrailer2", 1);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer2", 2);
+                SpwanTrailer("RCCAssets/WoodTrailer", 0);
+                SpwanTrailer("RCCAssets/OilTrailer2", 1);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer2", 2);
                 break;
             case 13:
-                SpawnTrailer("RCCAssets/WoodTrailer", 0);
-                SpawnTrailer("RCCAssets/IronTrailer", 1);
-                SpawnTrailer("RCCAssets/BoxTrailer", 2);
+                SpwanTrailer("RCCAssets/WoodTrailer", 0);
+                SpwanTrailer("RCCAssets/IronTrailer", 1);
+                SpwanTrailer("RCCAssets/BoxTrailer", 2);
                 break;
             case 14:
-                SpawnTrailer("RCCAssets/OilTrailer2", 0);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer2", 1);
-                SpawnTrailer("RCCAssets/HouseContainerTrailer3", 2);
+                SpwanTrailer("RCCAssets/OilTrailer2", 0);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer2", 1);
+                SpwanTrailer("RCCAssets/HouseContainerTrailer3", 2);
                 break;
 
         }
